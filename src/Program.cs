@@ -17,7 +17,7 @@ public static class Program {
 
     // The scene, the same for every level.
     public static void Build(string level) {
-        Time.deltaTime = 0.02f;
+        Time.deltaTime = 0.02f; // every frame, Start's too, lasts 0.02 s
         GameObject.scene.Clear();
         player = Make("Player", 0, 0, 1);
         player.AddComponent<Rigidbody>();
