@@ -9,14 +9,14 @@ public static class Program {
     static int frames;
 
     public static void Main() {
-        Build("Level1");
+        Build();
         string line;
         while ((line = Console.ReadLine()) != null)
             Step(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
     }
 
     // The scene, the same for every level.
-    public static void Build(string level) {
+    public static void Build() {
         Time.deltaTime = 0.02f; // every frame, Start's too, lasts 0.02 s
         GameObject.scene.Clear();
         player = Make("Player", 0, 0, 1);
@@ -64,7 +64,7 @@ public static class Program {
         Console.WriteLine("frame " + ++frames + ": player " + p.position + ", camera " + camera.transform.position + ", " + gui.GetComponent<GUIText>().text);
         if (Application.loadedLevelName != null) {
             Console.WriteLine("loading " + Application.loadedLevelName);
-            Build(Application.loadedLevelName);
+            Build();
         }
     }
 }

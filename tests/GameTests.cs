@@ -11,7 +11,7 @@ public class GameTests {
 
     public GameTests() {
         SpherePlayer.coins = 0;
-        Program.Build("Level1");
+        Program.Build();
     }
 
     [Fact]
@@ -45,7 +45,7 @@ public class GameTests {
 
     // The player's velocity after a frame begun one unit to the +x side of a planet.
     static Vector3 VelocityBeside(Func<SpherePlayer, Transform> planet, params string[] buttons) {
-        Program.Build("Level1");
+        Program.Build();
         Program.player.transform.position = planet(Program.player.GetComponent<SpherePlayer>()).position + new Vector3(1, 0, 0);
         Program.Step(buttons);
         return Velocity;
