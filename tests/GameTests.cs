@@ -58,6 +58,13 @@ public class GameTests {
         Assert.Equal(-(50 - 10) * 0.02, VelocityBeside(s => s.planet).x, 4);
         Assert.True(VelocityBeside(s => s.planet6, "Jump").x > 0);
         Assert.Equal(-(30 * 2 - 10) * 0.02, VelocityBeside(s => s.planet3).x, 4);
+        // Two frames of 0.01 s before the physics step pull as hard as one of 0.02 s.
+        Program.Build();
+        Time.deltaTime = 0.01f;
+        Program.player.transform.position = Program.player.GetComponent<SpherePlayer>().planet.position + new Vector3(1, 0, 0);
+        Program.player.SendMessage("Update");
+        Program.player.SendMessage("Update");
+        Assert.Equal(-(50 - 10) * 0.02, Velocity.x, 4);
     }
 
     [Fact]

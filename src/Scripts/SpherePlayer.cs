@@ -85,7 +85,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 1 distance: " + distance);
                 gravity = (50 - 10 * distance) * (transform.position - planet.transform.position);
-                rigidbody.AddForce(gravity);
+                rigidbody.AddForce(Time.deltaTime * gravity, ForceMode.Impulse);
             }
             //planet 2
             distance = Vector3.Distance(planet2.position, transform.position);
@@ -93,7 +93,7 @@ public class SpherePlayer : MonoBehaviour {
             if (distance < planetsize)
             {
                 gravity = (50 - 10 * distance) * (transform.position - planet2.transform.position);
-                rigidbody.AddForce(gravity);
+                rigidbody.AddForce(Time.deltaTime * gravity, ForceMode.Impulse);
             }
             //3
             distance = Vector3.Distance(planet3.position, transform.position);
@@ -101,7 +101,7 @@ public class SpherePlayer : MonoBehaviour {
             if (distance < planetsize)
             {
                 gravity = (50 - 10 * distance) * (transform.position - planet3.transform.position);
-                rigidbody.AddForce(gravity);
+                rigidbody.AddForce(Time.deltaTime * gravity, ForceMode.Impulse);
             }
             //4
             distance = Vector3.Distance(planet4.position, transform.position);
@@ -109,7 +109,7 @@ public class SpherePlayer : MonoBehaviour {
             if (distance < planetsize)
             {
                 gravity = (50 - 10 * distance) * (transform.position - planet4.transform.position);
-                rigidbody.AddForce(gravity);
+                rigidbody.AddForce(Time.deltaTime * gravity, ForceMode.Impulse);
             }
             //5
             distance = Vector3.Distance(planet5.position, transform.position);
@@ -117,7 +117,7 @@ public class SpherePlayer : MonoBehaviour {
             if (distance < planetsize)
             {
                 gravity = (50 - 10 * distance) * (transform.position - planet5.transform.position);
-                rigidbody.AddForce(gravity);
+                rigidbody.AddForce(Time.deltaTime * gravity, ForceMode.Impulse);
             }
             //6
             distance = Vector3.Distance(planet6.position, transform.position);
@@ -125,7 +125,7 @@ public class SpherePlayer : MonoBehaviour {
             if (distance < planetsize)
             {
                 gravity = (50 - 10 * distance) * (transform.position - planet6.transform.position);
-                rigidbody.AddForce(gravity);
+                rigidbody.AddForce(Time.deltaTime * gravity, ForceMode.Impulse);
             }
         }
 
@@ -137,7 +137,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 1 distance: " + distance);
                 gravity = (50 - 10 * distance) * (transform.position - planet.transform.position);
-                rigidbody.AddForce(-gravity);
+                rigidbody.AddForce(Time.deltaTime * -gravity, ForceMode.Impulse);
             }
             //planet 2
             distance = Vector3.Distance(planet2.position, transform.position);
@@ -146,7 +146,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 2 distance: " + distance);
                 gravity = (50 - 10 * distance) * (transform.position - planet2.transform.position);
-                rigidbody.AddForce(-gravity);
+                rigidbody.AddForce(Time.deltaTime * -gravity, ForceMode.Impulse);
             }
             //4
             distance = Vector3.Distance(planet4.position, transform.position);
@@ -155,7 +155,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 4 distance: " + distance);
                 gravity = (50 - 10 * distance) * (transform.position - planet4.transform.position);
-                rigidbody.AddForce(-gravity);
+                rigidbody.AddForce(Time.deltaTime * -gravity, ForceMode.Impulse);
             }
             //5
             distance = Vector3.Distance(planet5.position, transform.position);
@@ -164,7 +164,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 5 distance: " + distance);
                 gravity = (50 - 10 * distance) * (transform.position - planet5.transform.position);
-                rigidbody.AddForce(-gravity);
+                rigidbody.AddForce(Time.deltaTime * -gravity, ForceMode.Impulse);
             }
             //6
             distance = Vector3.Distance(planet6.position, transform.position);
@@ -173,7 +173,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 6 distance: " + distance);
                 gravity = (50 - 10 * distance) * (transform.position - planet6.transform.position);
-                rigidbody.AddForce(-gravity);
+                rigidbody.AddForce(Time.deltaTime * -gravity, ForceMode.Impulse);
             }
             //3
             distance = Vector3.Distance(planet3.position, transform.position);
@@ -182,7 +182,7 @@ public class SpherePlayer : MonoBehaviour {
             {
                 print("Planet 3 distance: " + distance);
                 gravity = (30 * planetsize - 10 * distance) * (transform.position - planet3.transform.position);
-                rigidbody.AddForce(-gravity);
+                rigidbody.AddForce(Time.deltaTime * -gravity, ForceMode.Impulse);
             }
         }
 

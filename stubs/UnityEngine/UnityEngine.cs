@@ -66,11 +66,13 @@ namespace UnityEngine {
         public static void print(object message) { Console.WriteLine(message); }
     }
 
+    public enum ForceMode { Force, Impulse }
+
     public class Rigidbody : Component {
         public bool useGravity = true;
         public Vector3 velocity;
-        // A force over the frame, on a mass of 1.
-        public void AddForce(Vector3 force) { velocity = velocity + Time.deltaTime * force; }
+        // On a mass of 1. A force acts over the next physics step, however many frames add it before that step.
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity = velocity + (mode == ForceMode.Force ? Time.fixedDeltaTime : 1) * force; }
     }
 
     public class Collider : Component { }
@@ -86,7 +88,7 @@ namespace UnityEngine {
     }
 
     public static class Time {
-        public static float deltaTime;
+        public static float deltaTime, fixedDeltaTime = 0.02f;
     }
 
     public static class Application {
