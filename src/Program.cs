@@ -17,7 +17,7 @@ public static class Program {
 
     // The scene, the same for every level.
     public static void Build() {
-        Time.deltaTime = 0.02f; // every frame, Start's too, lasts 0.02 s
+        Time.deltaTime = Time.fixedDeltaTime; // every frame, Start's too, lasts one physics step, 0.02 s
         GameObject.scene.Clear();
         player = Make("Player", 0, 0, 1);
         player.AddComponent<Rigidbody>();
